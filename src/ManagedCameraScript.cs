@@ -14,6 +14,11 @@ public class ManagedCameraScript : MonoBehaviour
         Register();
     }
 
+    private void OnDestroy()
+    {
+        UnRegister();
+    }
+
     void Register()
     {
         // Registering in Start lets the manager's Awake set the singleton first; with no manager

@@ -85,6 +85,16 @@ public class CameraSystemTests : IDisposable
     }
 
     [Fact]
+    public void DestroyedCameraIsNoLongerSwitchedTo()
+    {
+        scene.Start();
+        scene.Destroy(Object("Cam_B"));
+        CameraManager.Instance.EnableCamera("Cam_B");
+        Assert.Equal("Cam_A", CameraManager.Instance.CurrentCamera.CameraID);
+        Assert.True(Object("Cam_A").activeSelf);
+    }
+
+    [Fact]
     public void ShownCameraTurnsTowardItsTargetAtMost100DegreesASecond()
     {
         // Without a target a camera turns toward the world origin, here right behind it.
