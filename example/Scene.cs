@@ -21,9 +21,7 @@ public class Scene
         return gameObject;
     }
 
-    /// <summary>
-    /// Adds a component and sets its serialized fields, given as name, value pairs.
-    /// </summary>
+    // Adds a component and sets its serialized fields, given as name, value pairs.
     public T Add<T>(GameObject _gameObject, params object[] _fields) where T : Component, new()
     {
         T component = _gameObject.AddComponent<T>();
@@ -35,9 +33,7 @@ public class Scene
         return component;
     }
 
-    /// <summary>
-    /// Sends a message to the scripts of active objects, or to those of one object.
-    /// </summary>
+    // Sends a message to the scripts of active objects, or to those of one object.
     public void Send(string _message, GameObject _to = null, Collider _other = null)
     {
         foreach (Component component in components.ToList())
@@ -56,9 +52,7 @@ public class Scene
         Send("Start");
     }
 
-    /// <summary>
-    /// Update, then trigger messages to each box collider that starts or stops overlapping another.
-    /// </summary>
+    // Update, then trigger messages to each box collider that starts or stops overlapping another.
     public void Frame(float _deltaTime)
     {
         Time.deltaTime = _deltaTime;

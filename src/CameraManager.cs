@@ -45,7 +45,7 @@ public class CameraManager : Singleton<CameraManager>
     public void RemoveCamera(ManagedCameraScript _camera)
     {
         string id = _camera.CameraID.ToLower();
-        if (!allCameras.ContainsKey(id))
+        if (!allCameras.ContainsKey(id) || allCameras[id] != _camera)
         {
             return;
         }
@@ -78,9 +78,7 @@ public class CameraManager : Singleton<CameraManager>
             // Disable current camera
             if (currentCamera)
             {
-                // Disabling by ID hides whatever camera owns that key, which is the current one
-                // since it was registered.
-                DisableCamera(currentCamera.CameraID);
+                currentCamera.gameObject.SetActive(false);
             }
 
             // Enable the new camera

@@ -73,9 +73,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Takes its basis vectors as columns; System.Numerics keeps them in rows.
-    /// </summary>
+    // Takes its basis vectors as columns; System.Numerics keeps them in rows.
     public struct Matrix4x4
     {
         N.Matrix4x4 matrix;
