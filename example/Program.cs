@@ -1,4 +1,4 @@
-// The start of the program: builds the example scene and runs it frame by frame.
+// The start of the program: builds the example scene and runs it frame by frame, as the engine would.
 using System;
 using System.Linq;
 using UnityEngine;

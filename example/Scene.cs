@@ -21,7 +21,9 @@ public class Scene
         return gameObject;
     }
 
-    // Adds a component and sets its serialized fields, given as name, value pairs.
+    /// <summary>
+    /// Adds a component and sets its serialized fields, given as name, value pairs.
+    /// </summary>
     public T Add<T>(GameObject _gameObject, params object[] _fields) where T : Component, new()
     {
         T component = _gameObject.AddComponent<T>();
@@ -33,7 +35,9 @@ public class Scene
         return component;
     }
 
-    // Sends a message to the scripts of active objects, or to those of one object.
+    /// <summary>
+    /// Sends a message to the scripts of active objects, or to those of one object.
+    /// </summary>
     public void Send(string _message, GameObject _to = null, Collider _other = null)
     {
         foreach (Component component in components.ToList())
@@ -52,7 +56,9 @@ public class Scene
         Send("Start");
     }
 
-    // Update, then trigger messages to each box collider that starts or stops overlapping another.
+    /// <summary>
+    /// Update, then trigger messages to each box collider that starts or stops overlapping another.
+    /// </summary>
     public void Frame(float _deltaTime)
     {
         Time.deltaTime = _deltaTime;

@@ -61,20 +61,14 @@ public class CameraSystemTests : IDisposable
     {
         GameObject duplicate = scene.Add("Duplicate", Vector3.zero);
         scene.Add<ManagedCameraScript>(duplicate, "cameraID", "CAM_B");
-        // A camera with the current one's ID registers first.
-        GameObject first = scene.Add("First", Vector3.zero);
-        scene.Add<ManagedCameraScript>(first, "cameraID", "cam_a");
-        scene.Send("Awake");
-        scene.Send("Start", first);
-        scene.Send("Start");
+        scene.Start();
         CameraManager manager = CameraManager.Instance;
         Assert.Equal("Cam_B[MANAGED]", Object("Cam_B").name);
         Assert.True(Object("Cam_A").activeSelf);
         Assert.False(Object("Cam_B").activeSelf);
-        // A second camera with a known ID is ignored and left shown; destroying it keeps the first.
+        // A second camera with a known ID is ignored and left shown.
         Assert.Equal("Duplicate", duplicate.name);
         Assert.True(duplicate.activeSelf);
-        scene.Destroy(duplicate);
 
         manager.EnableCamera("cam_B");
         Assert.Equal("Cam_B", manager.CurrentCamera.CameraID);

@@ -73,7 +73,9 @@ namespace UnityEngine
         }
     }
 
-    // Takes its basis vectors as columns; System.Numerics keeps them in rows.
+    /// <summary>
+    /// Takes its basis vectors as columns; System.Numerics keeps them in rows.
+    /// </summary>
     public struct Matrix4x4
     {
         N.Matrix4x4 matrix;
