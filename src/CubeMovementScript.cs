@@ -83,10 +83,9 @@ public class CubeMovementScript : MonoBehaviour
             // Connects each pair in array order; a null entry here throws while drawing.
             for (int i = 0; i < checkPointsList.Length - 1; i++)
             {
-                int j = i;
                 Gizmos.DrawLine(
-                    checkPointsList[j].transform.position,
-                    checkPointsList[j + 1].transform.position
+                    checkPointsList[i].transform.position,
+                    checkPointsList[i + 1].transform.position
                 );
             }
         }
