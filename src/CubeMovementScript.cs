@@ -44,7 +44,7 @@ public class CubeMovementScript : MonoBehaviour
         }
 
         // Position
-        // Move towards the current checkpoint position at speed unit per frame
+        // Move towards the current checkpoint position at speed units per second
         transform.position = Vector3.MoveTowards(
             transform.position,
             checkPointsList[currentCheckpoint].transform.position,
@@ -57,8 +57,7 @@ public class CubeMovementScript : MonoBehaviour
         float distToCheckpoint 
             = Vector3.Distance(transform.position, 
             checkPointsList[currentCheckpoint].transform.position);
-        // The 0.1 threshold must stay above the per-frame step or reaching a point still works,
-        // since MoveTowards lands exactly on it.
+        // MoveTowards lands exactly on the point, so the 0.1 threshold holds at any speed.
         if (distToCheckpoint < 0.1f)
         {
             // At the last checkpoint the index stays put, so the cube stops there instead of
