@@ -8,7 +8,7 @@ public class CameraScript : MonoBehaviour
     /// Without a target this yields the world origin, so the camera turns toward (0,0,0) rather
     /// than keeping its rotation.
     /// </summary>
-    public Vector3 TargetPosition { get { return !target ? (Vector3.zero) : target.position; } }
+    public Vector3 TargetPosition { get { return !target ? Vector3.zero : target.position; } }
 
     private void Update()
     {
